@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class OptionWindow : EgoScreen
+{
+    public UISlider musicSlider;
+    public UISlider audioSlider;
+    private void Start()
+    {
+        musicSlider.value = EgoTool.musicVolume;
+    }
+
+    public void MusicChanged()
+    {
+        EgoTool.musicVolume = UIProgressBar.current.value;
+    }
+}

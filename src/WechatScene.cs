@@ -1,0 +1,23 @@
+using UnityEngine;
+using LitJson;
+
+public class WechatScene : BaseObject
+{
+    public static WechatSDK wechatSDK;
+    protected override void OnAwake()
+    {
+        base.OnAwake();
+    }
+
+    public void LoginWechat()
+    {
+    }
+
+    public void LoginQQ()
+    {
+    }
+
+    public void LoginGuest()
+    {
+    }
+}
