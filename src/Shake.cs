@@ -34,6 +34,7 @@ public class Shake : MonoBehaviour {
 
 	void PlaySound(){
 		if(shakeSnd!=null){
+			EgoTool.PlayAudio(shakeSnd);
 		}
 	}
 

@@ -1,0 +1,6 @@
+using System;
+
+public static class DataManager
+{
+    public static event Action On_UserIdChangedHandle;
+}

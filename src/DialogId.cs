@@ -1,0 +1,12 @@
+public enum DialogId
+{
+    none,
+    Tape,
+    BuyFail,
+    PriceDesc,
+    DiscountPriceDesc,
+    OldPriceDesc,
+    DiscountDesc,
+    quitGameDesc,
+    backToMenuDesc
+}

@@ -1,0 +1,4 @@
+public struct DialogVO
+{
+    public string dialog;
+}

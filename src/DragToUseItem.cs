@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DragToUseItem : EgoDragAndDrop
+{
+    public PropId propId;
+}

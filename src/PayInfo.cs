@@ -1,0 +1,4 @@
+public class PayInfo
+{
+    public int buyNum;
+}

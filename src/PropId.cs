@@ -1,0 +1,4 @@
+public enum PropId
+{
+    PROP_NONE
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SceneControll : MonoBehaviour
+{
+    public SceneState scene;
+
+    public void OnClick()
+    {
+        GUIControl.ChangeSceneUI(scene);
+    }
+}

@@ -1,0 +1,10 @@
+public enum SceneState
+{
+    Main,
+    Game,
+    About,
+    Instrution,
+    Option,
+    Achievement,
+    Start
+}

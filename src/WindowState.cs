@@ -1,0 +1,10 @@
+public enum WindowState
+{
+    None,
+    TVHintWindow,
+    AlertWindow,
+    ShopWindow,
+    MapWindow,
+    OptionWindow,
+    NewGameWindow
+}
