@@ -120,7 +120,7 @@ public static class Program
             s.successObj = Child("Success", s.target.transform);
             s.successLabel = Label("SuccessLabel", s.successObj.transform, (DialogId)100);
             s.failObj = Child("Fail", s.target.transform);
-            s.failLabel = Label("FailLabel", s.failObj.transform);
+            s.failLabel = Label("FailLabel", s.failObj.transform, DialogId.BuyFail);
             s.playShowTween = s.gameObject.AddComponent<UIPlayTween>();
             s.playShowTween.tweenTarget = s.target;
             s.playShowTween.onFinished = s.PlayShowFinish;

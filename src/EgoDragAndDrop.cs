@@ -42,14 +42,14 @@ public class EgoDragAndDrop : EgoDragInput
 	
 	protected override void OnEgoDragMove(Vector2 fingerPos,Vector2 delta){
 		base.OnEgoDragMove(fingerPos,delta);
-		if (mTransform == null) return;
+		if (currentDrag != gameObject) return;
 		mTransform.position = GetWorldPos(fingerPos);
 		DragMove(mTransform.gameObject,GetPickByFinger(fingerPos));
 	}
 	
 	protected override void OnEgoDragEnd(Vector2 fingerPos){
 		base.OnEgoDragEnd(fingerPos);
-		if (mTransform == null) return;
+		if (currentDrag != gameObject) return;
 		// The clone is destroyed before DragEnd, but Destroy only takes effect at the end of the
 		// frame, so the handlers still get a live object.
 		if(cloneOnDrag)Destroy(mTransform.gameObject);

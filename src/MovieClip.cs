@@ -67,6 +67,7 @@ public class MovieClip : BaseObject {
 			sprites = Resources.LoadAll(folderName,typeof(Sprite));
 			sprite = GetComponent<SpriteRenderer>();
 			startFrame = startIndex == -1 ? 0 : startIndex;
+			index = startFrame;
 			endFrame = endIndex == -1 ? TotalFrame : endIndex;
 		}
 			

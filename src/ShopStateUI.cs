@@ -40,6 +40,7 @@ public class ShopStateUI : BaseObject
         SceneLabel label = complete ? successLabel : failLabel;
         if(!string.IsNullOrEmpty(desc))
         {
+            label.dialogId = DialogId.none;
             label.ChangeText(desc);
         }
         else

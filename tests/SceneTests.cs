@@ -98,6 +98,8 @@ public class SceneTests : GameTest
         At<Camera>("Camera", 0);
         Dragged item = At<Dragged>("Item", 0, d => { d.cloneOnDrag = true; d.gameObject.AddComponent<Collider>(); });
         Dragged other = At<Dragged>("Other", -3, d => d.gameObject.AddComponent<Collider>());
+        FingerGestures.OnFingerDragBegin(1, threeLeft, threeLeft);
+        FingerGestures.OnFingerDragEnd(1, threeLeft);
         FingerGestures.OnFingerDragBegin(0, middle, middle);
         FingerGestures.OnFingerDragBegin(1, threeLeft, threeLeft);
         FingerGestures.OnFingerDragMove(0, threeRight, threeRight);
@@ -105,6 +107,8 @@ public class SceneTests : GameTest
         Assert.Equal(3, GameObject.Find("Item(Clone)").transform.position.x, 3);
         Assert.Equal(0, item.transform.position.x);
         Assert.Equal(-3, other.transform.position.x);
+        FingerGestures.OnFingerDragEnd(1, middle);
+        Assert.Same(item.gameObject, EgoDragAndDrop.currentDrag);
         FingerGestures.OnFingerDragEnd(0, threeRight);
         PlayerLoop.Frame();
         Assert.Null(GameObject.Find("Item(Clone)"));
@@ -166,6 +170,8 @@ public class SceneTests : GameTest
         MovieClip clip = Make<MovieClip>("Clip", c => { c.folderName = "Prop"; c.delay = 0.1f; });
         SpriteRenderer frame = clip.GetComponent<SpriteRenderer>();
         Assert.Equal("1", frame.sprite.name);
+        MovieClip late = Make<MovieClip>("Late", c => { c.folderName = "Prop"; c.startIndex = 1; });
+        Assert.Equal("2", late.GetComponent<SpriteRenderer>().sprite.name);
         Run(0.12f);
         Assert.Equal("2", frame.sprite.name);
         Run(0.1f);
