@@ -29,8 +29,7 @@ public class EgoDragArea : EgoDragInput {
 		return GetRatioByPos(pos,true);
 	}
 	protected EgoPoint2 GetRatioByPos(Vector2 pos,bool restric){
-		EgoPoint2 rtn;
-		rtn = new EgoPoint2();
+		EgoPoint2 rtn = new EgoPoint2();
 		// The ratio a runs left to right. The ratio b is flipped, so 0 is the top. For example, a
 		// point three-quarters of the way up gives b = 0.25.
 		rtn.a = (pos.x - restricRect.x)/restricRect.width;

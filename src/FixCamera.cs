@@ -14,13 +14,12 @@ public class FixCamera : MonoBehaviour {
 
 	void RefreshPos(){
 		float cHeight = Screen.height;
-		float orthographicSize = thisCamera.orthographicSize;
 		float fixAspect = Screen.width*1.0f/cHeight;
 		
 		// The orthographic size is derived from the width so the design width always fills the
 		// screen. For example, a width of 1920 at 16:9 gives 540, and multiplying by 0.01 gives
 		// 5.4 units at 100 pixels per unit.
-		orthographicSize = devWidth / (2.0f * fixAspect);
+		float orthographicSize = devWidth / (2.0f * fixAspect);
 		
 		thisCamera.orthographicSize = orthographicSize * 0.01f;
 		

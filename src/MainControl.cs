@@ -37,7 +37,7 @@ public class MainControl : MonoBehaviour
     {
         GUIControl.CloseAllWindow(true);
         GUIControl.CloseAllScene();
-        GUIControl.ChangeSceneUI(SceneState.Main); ;
+        GUIControl.ChangeSceneUI(SceneState.Main);
     }
 
     // Update is called once per frame

@@ -49,13 +49,9 @@ public class Shake : MonoBehaviour {
 		if(enabled&&Time.time - lastTime >= shakeSpeed){
 			// Each axis is drawn independently within plus or minus amplitude, and an axis with
 			// zero amplitude stays still.
-			float xx = UnityEngine.Random.Range(orignalPos.x - amplitude.x, orignalPos.x + amplitude.x);
-			float yy = UnityEngine.Random.Range(orignalPos.y - amplitude.y, orignalPos.y + amplitude.y);
-			float zz = UnityEngine.Random.Range(orignalPos.z - amplitude.z, orignalPos.z + amplitude.z);
-
-			currentPos.x = xx;
-			currentPos.y = yy;
-			currentPos.z = zz;
+			currentPos.x = UnityEngine.Random.Range(orignalPos.x - amplitude.x, orignalPos.x + amplitude.x);
+			currentPos.y = UnityEngine.Random.Range(orignalPos.y - amplitude.y, orignalPos.y + amplitude.y);
+			currentPos.z = UnityEngine.Random.Range(orignalPos.z - amplitude.z, orignalPos.z + amplitude.z);
 
 			this.transform.position = currentPos;
 			lastTime = Time.time;
