@@ -25,12 +25,12 @@ public class EgoDragAndDrop : EgoDragInput
 			GameObject clone = EgoTool.Instance(gameObject,gameObject.transform.parent);
 			mTransform = clone.transform;
 			mTransform.position = GetWorldPos(fingerPos);
-			EgoDragAndDrop enableScrip = clone.GetComponent<EgoDragAndDrop>();
-			enableScrip.CleanEvents();
-			enableScrip.tap = false;
-			enableScrip.tapDown = false;
-			enableScrip.tapUp = false;
-			enableScrip.SetColliderEnable(false);
+			EgoDragAndDrop cloneScript = clone.GetComponent<EgoDragAndDrop>();
+			cloneScript.CleanEvents();
+			cloneScript.tap = false;
+			cloneScript.tapDown = false;
+			cloneScript.tapUp = false;
+			cloneScript.SetColliderEnable(false);
 		}else{
 			mTransform = transform;
 		}

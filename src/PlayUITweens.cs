@@ -26,21 +26,21 @@ public class PlayUITweens : MonoBehaviour {
 	}
 
 	public void PlayTweens (bool forward,bool reset) {
-		foreach (var i in Tweens) {
-			EgoTool.ReplayUITweener(i,forward,reset);
+		foreach (var tween in Tweens) {
+			EgoTool.ReplayUITweener(tween,forward,reset);
 		}
 	}
 
 	public void ToggleTweens (bool reset) {
-		foreach (var i in Tweens) {
-			if(reset)i.ResetToBeginning();
-			i.Toggle();
+		foreach (var tween in Tweens) {
+			if(reset)tween.ResetToBeginning();
+			tween.Toggle();
 		}
 	}
 
 	public void CloseTweens () {
-		foreach (var i in Tweens) {
-			i.enabled = false;
+		foreach (var tween in Tweens) {
+			tween.enabled = false;
 		}
 	}
 
